@@ -129,6 +129,10 @@ namespace Plugin.UI.ADUserConnector
 
                 foreach (string propertyName in entry.Properties.PropertyNames)
                 {
+                    // Mono also lists a property that was only looked up (objectSid below), with
+                    // no values. It is no attribute of the entry and is not shown.
+                    if (entry.Properties[propertyName].Count == 0) continue;
+
                     // Every property is shown as a read-only string, whatever its directory type.
                     PropertySpec spec = new PropertySpec(propertyName, typeof(string), null, "Beskrivning");
                     spec.Attributes = new Attribute[] { ReadOnlyAttribute.Yes };
