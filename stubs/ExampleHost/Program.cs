@@ -38,7 +38,9 @@ namespace ExampleHost
             Controls.Add(menu);
             MainMenuStrip = menu;
             Text = plugin.Name;
-            Load += (sender, e) => ShowPlugin();
+            Size = new System.Drawing.Size(480, 100);
+            // Shown after Load: Mono sends the keys of a window shown during Load to this one.
+            Load += (sender, e) => BeginInvoke(new Action(ShowPlugin));
         }
 
         public PluginHost Host

@@ -38,6 +38,7 @@ namespace Plugin.UI.ADUserConnector.Tests
             Log.Clear();
             Host = new HostWindow();
             Host.Show();
+            Application.DoEvents();
             Plugin = Host.Plugin;
             Window = (MainInterface)Plugin.MainInterface;
         }
