@@ -352,16 +352,16 @@ namespace Plugin.UI.ADUserConnector
                 DirectoryEntry activeDirectoryEntry;
                 activeDirectoryEntry = new DirectoryEntry("LDAP://" + OwnerPlugin.Remote.Domain, OwnerPlugin.Remote.Username, OwnerPlugin.Remote.Password,
                     AuthenticationTypes.Secure | AuthenticationTypes.Delegation);
-                OwnerPlugin.Remote.DirectoryEntry = activeDirectoryEntry;
                 // Reading Name makes the entry bind to the server, so a bad domain or bad
-                // credentials throw here.
+                // credentials throw here, before the entry is stored.
                 log.Info("Ansluten till " + activeDirectoryEntry.Name);
+                OwnerPlugin.Remote.DirectoryEntry = activeDirectoryEntry;
             }
             catch (Exception ex)
             {
-                // Failures are only logged. Remote keeps any entry assigned on line 303 before the
-                // exception.
+                // Failures are logged and shown. Remote keeps the entry it had before.
                 log.Info("Kunde inte ansluta till.", ex);
+                MessageBox.Show(this, "Kunde inte ansluta till " + OwnerPlugin.Remote.Domain + ": " + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -66,13 +66,29 @@ namespace Plugin.UI.ADUserConnector.Tests
         }
 
         [Fact]
-        public void ConnectWithWrongPasswordIsLoggedAndLeavesTheTreeEmpty()
+        public void ConnectWithWrongPasswordIsLoggedShownAndKeepsTheOpenDirectory()
         {
+            ClickToolbar("toolStripButtonConnect");
+            DirectoryEntry open = Plugin.Remote.DirectoryEntry;
+            string shown = null;
+            Timer closeMessage = new Timer { Interval = 50 };
+            closeMessage.Tick += (sender, e) =>
+            {
+                Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal);
+                if (message == null) return;
+                shown = message.Text;
+                message.Close();
+            };
+            closeMessage.Start();
+
             Plugin.Remote.Password = "fel";
             ClickToolbar("toolStripButtonConnect");
+            closeMessage.Stop();
 
             Assert.True(Logged("Kunde inte ansluta till."));
-            Assert.Empty(Tree.Nodes);
+            Assert.Equal(Window.Text, shown);
+            Assert.Same(open, Plugin.Remote.DirectoryEntry);
+            AssertRootAndFirstLevel();
         }
 
         [Fact]
