@@ -93,7 +93,7 @@ namespace Plugin.UI.ADUserConnector
             this.taBortToolStripMenuItem.Name = "taBortToolStripMenuItem";
             this.taBortToolStripMenuItem.Size = new System.Drawing.Size(129, 22);
             this.taBortToolStripMenuItem.Text = "Ta bort";
-            this.taBortToolStripMenuItem.Click += new System.EventHandler(this.ContextMenuStrip_Opening);
+            this.taBortToolStripMenuItem.Click += new System.EventHandler(this.taBortToolStripMenuItem_Click);
             // 
             // uppdateraToolStripMenuItem
             // 
@@ -227,9 +227,9 @@ namespace Plugin.UI.ADUserConnector
             this.listDBUsers.TabIndex = 3;
             this.listDBUsers.UseCompatibleStateImageBehavior = false;
             this.listDBUsers.View = System.Windows.Forms.View.Details;
-            this.listDBUsers.SizeChanged += new System.EventHandler(this.MainInterface_Enter);
-            this.listDBUsers.DragDrop += new System.Windows.Forms.DragEventHandler(this.treeListUsers_DragDrop);
-            this.listDBUsers.DragEnter += new System.Windows.Forms.DragEventHandler(this.treeListUsers_DragEnter);
+            this.listDBUsers.SizeChanged += new System.EventHandler(this.listDBUsers_SizeChanged);
+            this.listDBUsers.DragDrop += new System.Windows.Forms.DragEventHandler(this.listDBUsers_DragDrop);
+            this.listDBUsers.DragEnter += new System.Windows.Forms.DragEventHandler(this.listDBUsers_DragEnter);
             this.listDBUsers.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listDBUsers_KeyDown);
             // 
             // columnHeaderDBUsersList

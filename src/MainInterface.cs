@@ -27,13 +27,13 @@ namespace Plugin.UI.ADUserConnector
             this.OwnerPlugin = OwnerPlugin;
             // Each of the three handlers ignores every event except its own type. All three are
             // removed again in MainInterface_FormClosed.
-            OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_PluginEvent);
+            OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_SelectedDirectoryEntryChanged);
 
-            OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_PluginEvent1);
-            OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_PluginEvent2);
+            OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_SelectedConnectionChanged);
+            OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_RemoteConnect);
         }
 
-        private void Host_PluginEvent2(object sender, PluginInterface.PluginEventArgs e)
+        private void Host_RemoteConnect(object sender, PluginInterface.PluginEventArgs e)
         {
             if (!(e is Plugin.Remote.RemoteConnectEvent)) return;
 
@@ -42,14 +42,14 @@ namespace Plugin.UI.ADUserConnector
             toolStripButtonConnect_Click(sender, null);
         }
 
-        private void Host_PluginEvent1(object sender, PluginInterface.PluginEventArgs e)
+        private void Host_SelectedConnectionChanged(object sender, PluginInterface.PluginEventArgs e)
         {
             if (!(e is SelectedConnectionChangedEvent)) return;
 
             UpdateCydemexList();
         }
 
-        private void Host_PluginEvent(object sender, PluginInterface.PluginEventArgs e)
+        private void Host_SelectedDirectoryEntryChanged(object sender, PluginInterface.PluginEventArgs e)
         {
             if (!(e is SelectedDirectoryEntryChangedEvent)) return;
             SelectedDirectoryEntryChangedEvent evt = (SelectedDirectoryEntryChangedEvent)e;
@@ -211,14 +211,14 @@ namespace Plugin.UI.ADUserConnector
             treeADUsers.DoDragDrop(e.Item, DragDropEffects.Move);
         }
 
-        private void treeListUsers_DragEnter(object sender, DragEventArgs e)
+        private void listDBUsers_DragEnter(object sender, DragEventArgs e)
         {
-            // Every drag is accepted as Move. treeListUsers_DragDrop ignores data that is not a
+            // Every drag is accepted as Move. listDBUsers_DragDrop ignores data that is not a
             // TreeNode with a DirectoryEntry tag.
             e.Effect = DragDropEffects.Move;
         }
 
-        private void treeListUsers_DragDrop(object sender, DragEventArgs e)
+        private void listDBUsers_DragDrop(object sender, DragEventArgs e)
         {
             // The format name is the full TreeNode type name, which matches the TreeNode object
             // passed to DoDragDrop in treeADUsers_ItemDrag.
@@ -277,11 +277,7 @@ namespace Plugin.UI.ADUserConnector
             listDBUsers.EndUpdate();
         }
 
-        /// <summary>
-        /// Wired to the "Ta bort" item's Click event, so choosing that item deletes the selected
-        /// entries.
-        /// </summary>
-        private void ContextMenuStrip_Opening(object sender, EventArgs e)
+        private void taBortToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DeleteItems();
         }
@@ -318,9 +314,9 @@ namespace Plugin.UI.ADUserConnector
         {
             // Removing a newly created delegate works because delegates compare equal by target
             // and method.
-            OwnerPlugin.Host.PluginEvent -= new PluginInterface.PluginEvent(Host_PluginEvent);
-            OwnerPlugin.Host.PluginEvent -= new PluginInterface.PluginEvent(Host_PluginEvent1);
-            OwnerPlugin.Host.PluginEvent -= new PluginInterface.PluginEvent(Host_PluginEvent2);
+            OwnerPlugin.Host.PluginEvent -= new PluginInterface.PluginEvent(Host_SelectedDirectoryEntryChanged);
+            OwnerPlugin.Host.PluginEvent -= new PluginInterface.PluginEvent(Host_SelectedConnectionChanged);
+            OwnerPlugin.Host.PluginEvent -= new PluginInterface.PluginEvent(Host_RemoteConnect);
         }
 
         private void MainInterface_Load(object sender, EventArgs e)
@@ -328,10 +324,9 @@ namespace Plugin.UI.ADUserConnector
             UpdateCydemexList();
         }
 
-        private void MainInterface_Enter(object sender, EventArgs e)
+        private void listDBUsers_SizeChanged(object sender, EventArgs e)
         {
-            // Also wired to the list's SizeChanged event, so the single column always spans the
-            // list's width.
+            // The single column always spans the list's width.
             this.columnHeaderDBUsersList.Width = listDBUsers.Width;
         }
 
