@@ -23,8 +23,8 @@ namespace Plugin.UI.ADUserConnector
 
         private IConfigurationManager configurationManager;
 
-        private Cydemex.CydemexPS.Server.Configuration.CydemexServerSettings.Connections.ICydemexServerConnectionManager connectionManager;
-        private Cydemex.CydemexPS.Server.Configuration.CydemexServerSettings.Connections.ICydemexServerConnectionCrudOperations crudOperationsManager;
+        private ICydemexServerConnectionManager connectionManager;
+        private ICydemexServerConnectionCrudOperations crudOperationsManager;
 
         private MainInterface mainInterface;
 
@@ -70,7 +70,7 @@ namespace Plugin.UI.ADUserConnector
         /// <summary>
         /// Closing a DockContent disposes it, so a new window is created when the old one is gone.
         /// </summary>
-        public override WeifenLuo.WinFormsUI.Docking.DockContent MainInterface
+        public override DockContent MainInterface
         {
             get 
             {

@@ -20,11 +20,11 @@ namespace Plugin.UI.ADUserConnector
 
         private Main owner;
 
-        public MainInterface(Main OwnerPlugin)
+        public MainInterface(Main ownerPlugin)
         {
             InitializeComponent();
 
-            this.OwnerPlugin = OwnerPlugin;
+            this.OwnerPlugin = ownerPlugin;
             // Each of the three handlers ignores every event except its own type. All three are
             // removed again in MainInterface_FormClosed.
             OwnerPlugin.Host.PluginEvent += new PluginInterface.PluginEvent(Host_SelectedDirectoryEntryChanged);
@@ -110,10 +110,10 @@ namespace Plugin.UI.ADUserConnector
             // selection but gains no nodes.
             if (e.Node.Nodes.Count == 0)
             {
-                DirectoryEntry entryTemp = (DirectoryEntry)e.Node.Tag;
-                if (entryTemp != null && entryTemp.Children != null)
+                DirectoryEntry parentEntry = (DirectoryEntry)e.Node.Tag;
+                if (parentEntry != null && parentEntry.Children != null)
                 {
-                    foreach (DirectoryEntry entry in entryTemp.Children)
+                    foreach (DirectoryEntry entry in parentEntry.Children)
                     {
                         TreeNode treeChild = e.Node.Nodes.Add(entry.Name);
                         treeChild.Tag = entry;
@@ -142,9 +142,9 @@ namespace Plugin.UI.ADUserConnector
                     StringBuilder sb = new StringBuilder();
                     // Values are joined with ", " and the trailing two characters are removed. For
                     // the values "a" and "b", "a, b, " becomes "a, b".
-                    foreach (Object byteValue in entry.Properties[propertyName])
+                    foreach (Object value in entry.Properties[propertyName])
                     {
-                        sb.Append(byteValue.ToString() + ", ");
+                        sb.Append(value.ToString() + ", ");
                     }
 
                     table[propertyName] = sb.Remove(sb.Length - 2, 2).ToString();
@@ -344,8 +344,7 @@ namespace Plugin.UI.ADUserConnector
         {
             try
             {
-                DirectoryEntry activeDirectoryEntry;
-                activeDirectoryEntry = new DirectoryEntry("LDAP://" + OwnerPlugin.Remote.Domain, OwnerPlugin.Remote.Username, OwnerPlugin.Remote.Password,
+                DirectoryEntry activeDirectoryEntry = new DirectoryEntry("LDAP://" + OwnerPlugin.Remote.Domain, OwnerPlugin.Remote.Username, OwnerPlugin.Remote.Password,
                     AuthenticationTypes.Secure | AuthenticationTypes.Delegation);
                 // Reading Name makes the entry bind to the server, so a bad domain or bad
                 // credentials throw here, before the entry is stored.
